@@ -62,6 +62,7 @@ public class BsicFlowScriptHandler : MonoBehaviour
     {
         levelMenu.SetActive(false);
         busSelectionMenu.SetActive(true);
+        LevelHandlerScript.levelHandlerScript.backButtonClicked();
     }
     public void backBauttonClicked()
     {

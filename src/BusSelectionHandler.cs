@@ -111,6 +111,7 @@ public class BusSelectionHandler : MonoBehaviour {
 		int userCash = PlayerPrefs.GetInt("UserCash", 100);
 		userCash -= busPrices[counter-2];
 		PlayerPrefs.SetInt ("UserCash", userCash);
+		userCashText.text = userCash + " ";
 		// User Cash management end
 
 
