@@ -134,6 +134,7 @@ public class PlayerHUD : MonoBehaviour
     {
 
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        Time.timeScale = 1;
     }
 
     public void Quit()
