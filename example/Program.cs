@@ -45,7 +45,7 @@ public static class Program
     {
         var words = line.Trim().Split(' ', 2);
         if (words[0] == "key") Step(Enum.Parse<KeyCode>(words[1]));
-        else if (words[0] == "wait") for (float t = 0; t < float.Parse(words[1]); t += FrameLength) Step();
+        else if (words[0] == "wait") for (float t = float.Parse(words[1]); t > 0; t -= FrameLength) Step();
         else if (words[0] != "")
         {
             Click(words[0], words.Length > 1 ? words[1] : null);
