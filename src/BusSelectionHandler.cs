@@ -30,8 +30,8 @@ public class BusSelectionHandler : MonoBehaviour {
 	void Start () {
 		counter = 1;
 		int isMusicEnable = PlayerPrefs.GetInt ("Music", 0);
-		// Music 0, also the default, plays; any other value stops.
-		if (isMusicEnable == 0) {
+		// Music 2 stops, as in the level menu; any other value, also the default, plays.
+		if (isMusicEnable != 2) {
 			GameObject.Find ("BgMusic").GetComponent<AudioSource> ().Play ();
 		} else {
 			GameObject.Find ("BgMusic").GetComponent<AudioSource> ().Stop ();

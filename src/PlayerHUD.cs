@@ -181,10 +181,10 @@ public class PlayerHUD : MonoBehaviour
                 Time.timeScale = 1;
                 int currentLevel = PlayerPrefs.GetInt("CurrentLevel");
 
-                if (currentLevel == 15)
+                if (currentLevel == 16)
                 {
-                    // The int overload excludes the upper bound, so after level 15 the next level
-                    // is random from 1 to 14.
+                    // Completing level 15 stored 16. The int overload excludes the upper bound, so
+                    // after level 15 the next level is random from 1 to 14.
                     int rand = Random.Range(1, 15);
                     PlayerPrefs.SetInt("CurrentLevel",rand);
                 }

@@ -126,7 +126,9 @@ public class LevelTests : GameTest
     public void NextAfterLevelFifteenPicksARandomEarlierLevel()
     {
         Play(15);
-        Type("ButtonsMenu next");
+        Type("wait 1");
+        for (int i = 0; i < 17; i++) Type("hitCount");
+        Type("wait 2", "ButtonsMenu next");
         int level = PlayerPrefs.GetInt("CurrentLevel");
         Assert.InRange(level, 1, 14);
         Assert.True(Hud.levelSpwaner.GetChild(level - 1).gameObject.activeSelf);
