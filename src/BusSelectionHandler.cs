@@ -8,7 +8,7 @@ public class BusSelectionHandler : MonoBehaviour {
 
 	public GameObject buyButton;
 	public GameObject selectbutton;
-	int counter;
+	int busNumber;
 	public Text busPrice;
 	public int[] busPrices;
 	int status;
@@ -28,7 +28,7 @@ public class BusSelectionHandler : MonoBehaviour {
 	}
 
 	void Start () {
-		counter = 1;
+		busNumber = 1;
 		int isMusicEnable = PlayerPrefs.GetInt ("Music", 0);
 		// Music 2 stops, as in the level menu; any other value, also the default, plays.
 		if (isMusicEnable != 2) {
@@ -61,7 +61,7 @@ public class BusSelectionHandler : MonoBehaviour {
 	{
 		status = PlayerPrefs.GetInt ("Bus" + busNo + "Status");
 		// Later buy and select clicks act on this bus number.
-		counter = busNo;
+		busNumber = busNo;
 		if (busNo != 1)
 		{
 			if (status == 0)
@@ -93,7 +93,7 @@ public class BusSelectionHandler : MonoBehaviour {
 		// User Cash management start
 		int userCash = PlayerPrefs.GetInt("UserCash", 100);
 		// With too little cash the click does nothing.
-		if (userCash >= busPrices [counter - 2]) {
+		if (userCash >= busPrices [busNumber - 2]) {
 			YesButtonClickedBuyDialog ();
 		} 
 		// User Cash management end
@@ -104,12 +104,12 @@ public class BusSelectionHandler : MonoBehaviour {
 	public void YesButtonClickedBuyDialog()
 	{
 
-		PlayerPrefs.SetInt ("Bus" + counter + "Status", 1);
-		print ("BUs" + counter + "unlocked");
+		PlayerPrefs.SetInt ("Bus" + busNumber + "Status", 1);
+		print ("BUs" + busNumber + "unlocked");
 
 		// User Cash management start
 		int userCash = PlayerPrefs.GetInt("UserCash", 100);
-		userCash -= busPrices[counter-2];
+		userCash -= busPrices[busNumber-2];
 		PlayerPrefs.SetInt ("UserCash", userCash);
 		userCashText.text = userCash + " ";
 		// User Cash management end
@@ -121,12 +121,12 @@ public class BusSelectionHandler : MonoBehaviour {
 	}
 	public void SelectButtonClicked()
 	{
-		int package = PlayerPrefs.GetInt("Bus" + counter + "Status");
+		int package = PlayerPrefs.GetInt("Bus" + busNumber + "Status");
 		// Bus 1 is selectable whatever its stored status.
-		if (package == 1 || counter == 1)
+		if (package == 1 || busNumber == 1)
 		{
 			//selected bus
-			PlayerPrefs.SetInt("SelectedBus", counter);
+			PlayerPrefs.SetInt("SelectedBus", busNumber);
 			carselectionmenu.SetActive (false);
 			levelselectionMenu.SetActive (true);
 		}
