@@ -66,11 +66,11 @@ public class PlayerHUD : MonoBehaviour
 
 
 
-        int getLevel = PlayerPrefs.GetInt("CurrentLevel",1);
+        int currentLevel = PlayerPrefs.GetInt("CurrentLevel",1);
 
         // Level N enables child N-1 of the spawner, so level 1 uses the first child. The stored
         // level must not exceed the child count.
-        levelSpwaner.GetChild(getLevel - 1).gameObject.SetActive(true);
+        levelSpwaner.GetChild(currentLevel - 1).gameObject.SetActive(true);
 
 
 
@@ -185,8 +185,7 @@ public class PlayerHUD : MonoBehaviour
                 {
                     // Completing level 15 stored 16. The int overload excludes the upper bound, so
                     // after level 15 the next level is random from 1 to 14.
-                    int rand = Random.Range(1, 15);
-                    PlayerPrefs.SetInt("CurrentLevel",rand);
+                    PlayerPrefs.SetInt("CurrentLevel",Random.Range(1, 15));
                 }
                 // Other levels were already advanced when the level was completed, so reloading
                 // the scene starts the next one.
