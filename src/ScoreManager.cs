@@ -31,7 +31,7 @@ public class ScoreManager : MonoBehaviour {
         int curLevel = PlayerPrefs.GetInt("CurrentLevel", 1);
         // Level 3 gives 5 targets.
         enemies = curLevel + 2;
-        totalEnemies.text = enemies.ToString() + string.Empty;
+        totalEnemies.text = enemies.ToString();
     } 
 
     public void AddScore(int score, float distance , int suffix)
@@ -72,9 +72,9 @@ public class ScoreManager : MonoBehaviour {
         // Completing level 3 stores "total4Levels" = 1.
         PlayerPrefs.SetInt("total" + curLevel + "Levels",1);
 
-        int current = PlayerPrefs.GetInt("UserCash",100);
-        current = current + 2000;
-        PlayerPrefs.SetInt("UserCash", current);
+        int userCash = PlayerPrefs.GetInt("UserCash",100);
+        userCash = userCash + 2000;
+        PlayerPrefs.SetInt("UserCash", userCash);
         gameCompleteMenu.SetActive(true);
     }
 
